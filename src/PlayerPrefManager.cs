@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PlayerPrefManager : MonoBehaviour
+{
+	public PlayerPrefManager()
+	{
+	}
+
+	public void Start()
+	{
+	}
+
+	public static void setIntVal(string key, int val)
+	{
+		PlayerPrefs.SetInt(key, val);
+	}
+
+	/// <summary>
+	/// Missing int keys default to 1, so the first level counts as unlocked before anything is
+	/// saved.
+	/// </summary>
+	public static int getIntVal(string key ,int defaultVal=1)
+	{
+		return PlayerPrefs.GetInt(key, defaultVal);
+	}
+	public static bool hasKey(string key)
+	{
+		return PlayerPrefs.HasKey(key);
+	}
+	
+	public static void setIntArrayVal(string key, int[] values)
+	{
+		PlayerPrefsX.SetIntArray(key, values);
+	}
+
+	/// <summary>
+	/// Array values are stored through PlayerPrefsX, with defVal and defSize used when the key is
+	/// absent.
+	/// </summary>
+	public static int[] getIntArrayVal(string key, int defVal = 0, int defSize = 0)
+	{
+		return PlayerPrefsX.GetIntArray(key, defVal, defSize);
+	}
+
+	public static void setStrVal(string key, string val)
+	{
+		PlayerPrefs.SetString(key, val);
+	}
+
+	public static string getStrVal(string key, string defaultVal = "")
+	{
+		return PlayerPrefs.GetString(key, defaultVal);
+	}
+
+	/// <summary>
+	/// Key names are the stored PlayerPrefs identifiers, and renaming one loses the saved value for
+	/// existing players.
+	/// </summary>
+	public static string levelsUnlocked = "levelsUnlocked_BM";
+	/// <summary>
+	/// Per-world unlock progress for worlds 1 and 2, written alongside the generic levelsUnlocked
+	/// key.
+	/// </summary>
+	public static string levels_Wa_Unlocked = "levelsUnlocked_WA";
+	public static string levels_Wb_Unlocked = "levelsUnlocked_WB";
+
+	public static string bikesUnlocked = "bikesUnlocked_BM";
+	public static string shirtsUnlocked = "shirtsUnlocked_BM";
+	public static string pantsUnlocked = "pantsUnlocked_BM";
+	public static string helmetsUnlocked = "helmetsUnlocked_BM";
+	public static string totalPacksUnlocked="totalPacksUnlocked_BM";
+	public static string totalCoinsHave = "totalCoins_BM";
+	public static string musicKEY = "musicKey_BM";
+	public static string soundsKey = "soundsKey_BM";
+	public static string authenticationAsked = "authenticationAsked";
+	public static string rated = "rated_BM";	
+	public static string liked = "liked_BM";
+	public static string shared="shared_BM";
+
+	public static string levelCash = "levelCashWin_BM";
+	public static string bikesAlreadyUnlocked  = "bikesAlreadyUnlocked_BM";
+	public static string dailyCTime = "dailyCTime_BM";
+	public static string dailyCoins= "RDailyCoins";
+	
+	/// <summary>
+	/// Running total of banked level scores, read and rewritten on each level completion.
+	/// </summary>
+	public static string totalScore= "totalScore_BM";
+	public static string Last_UserName="lastusername";
+	
+	public static string Editor_levelsplayed = "Editor_levelsplayed";
+
+	public static string AllbikesDone="AllbikesDone";
+}
