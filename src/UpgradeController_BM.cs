@@ -242,10 +242,11 @@ public class UpgradeController_BM : MonoBehaviour {
 				val = false;
 			} else {
                 Debug.Log(currentItemSelectedIndex + " : in lock " + priceDetailsList[currentCategoryIndex].price[currentItemSelectedIndex - 1]);
-                // A player with just enough coins still buys the item here, yet val stays true and
-                // the caller sees it as locked for this click.
+                // A player with just enough coins buys the item here, and the caller sees it
+                // unlocked.
                 if ( priceDetailsList[currentCategoryIndex].price[currentItemSelectedIndex-1] <= StoreManager.totalCoins ) {
                     BuyItemYes();
+                    val = false;
 
                 } else {
                     val = true;

@@ -21,9 +21,8 @@ public class showphotos : MonoBehaviour
 	public void  ShowImage()
 	{
 		Textures [0] = new Texture2D (Screen.width, Screen.height);
-		// Reads slot 0 only, which Capturedata1 never fills, so this decodes whatever is left
-		// there.
-		Textures [0].LoadImage (capture.Photosarray[0]);
+		// Capturedata1 fills slots 1 and 2, so slot 1 holds the first capture.
+		Textures [0].LoadImage (capture.Photosarray[1]);
 		
 
 

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause page of a level.
+/// </summary>
+public class Pause_BikeMaster : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Rate us page.
+/// </summary>
+public class RateUs_BM : MonoBehaviour
+{
+}

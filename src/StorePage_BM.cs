@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Store page of the garage.
+/// </summary>
+public class StorePage_BM : MonoBehaviour
+{
+}
