@@ -51,7 +51,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> all = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
-		internal bool destroyed, kept, activated;
+		internal bool destroyed, kept;
 		public string tag = "Untagged";
 		public Transform transform;
 		public bool activeSelf { get; private set; }
@@ -62,7 +62,6 @@ namespace UnityEngine
 		{
 			this.name = name;
 			activeSelf = true;
-			activated = true;
 			all.Add(this);
 			transform = AddComponent<Transform>();
 		}
@@ -72,14 +71,12 @@ namespace UnityEngine
 			if (value == activeSelf || destroyed)
 				return;
 			activeSelf = value;
-			bool first = value && !activated;
-			activated = true;
 			foreach (Component c in components.ToArray()) {
 				MonoBehaviour b = c as MonoBehaviour;
 				if (b == null)
 					continue;
-				if (first)
-					b.Call("Awake");
+				if (value)
+					b.Wake();
 				if (b.enabled)
 					b.Call(value ? "OnEnable" : "OnDisable");
 			}
@@ -93,7 +90,7 @@ namespace UnityEngine
 			components.Add(c);
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null && activeSelf) {
-				b.Call("Awake");
+				b.Wake();
 				b.Call("OnEnable");
 			}
 			return c;
@@ -119,7 +116,7 @@ namespace UnityEngine
 
 		static bool Serialized(Type t)
 		{
-			return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly == typeof(Object).Assembly && !typeof(Object).IsAssignableFrom(t);
+			return t.IsClass && (t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly == typeof(Object).Assembly && !typeof(Object).IsAssignableFrom(t);
 		}
 
 		internal void Remove(Component c)
@@ -127,7 +124,7 @@ namespace UnityEngine
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null && activeSelf && b.enabled)
 				b.Call("OnDisable");
-			if (b != null && activated)
+			if (b != null && b.awoken)
 				b.Call("OnDestroy");
 			components.Remove(c);
 			c.removed = true;
@@ -194,7 +191,15 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool started;
+		internal bool awoken, started;
+
+		internal void Wake()
+		{
+			if (!awoken) {
+				awoken = true;
+				Call("Awake");
+			}
+		}
 
 		public void Invoke(string methodName, float time)
 		{
