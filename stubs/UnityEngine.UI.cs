@@ -23,7 +23,6 @@ namespace UnityEngine.UI
 {
 	public class Image : MonoBehaviour
 	{
-		public Sprite sprite;
 		public Sprite overrideSprite;
 		public Color color = Color.white;
 		public float fillAmount = 1f;

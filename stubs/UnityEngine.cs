@@ -505,8 +505,7 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int width, height, depth;
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+		public RenderTexture(int width, int height, int depth) { }
 	}
 
 	public class GUITexture : Behaviour

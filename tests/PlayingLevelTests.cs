@@ -17,7 +17,7 @@ public class PlayingLevelTests : GameTest
 	{
 		Collider2D bike = Make<Collider2D>("BikeCollisionBody");
 		bike.tag = tag;
-		LevelFinishTrigger trigger = Make<LevelFinishTrigger>("EditorFinish");
+		LevelFinishTrigger trigger = Make<LevelFinishTrigger>("FinishLine");
 		trigger.isEditor = isEditor;
 		trigger.gameObject.SendMessage("OnTriggerEnter2D", bike);
 	}
