@@ -283,6 +283,8 @@ public class GameController : MonoBehaviour
 	
 	public void watchVideoResume()
 	{
+		// The video replaces the continue countdown, so its timed fail is dropped.
+		CancelInvoke("MakeRealfail");
 		Watchingvideo = true;
 		prefailPg.SetActive (false);
 		Debug.Log("<------Ad-----> ");

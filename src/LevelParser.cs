@@ -107,13 +107,20 @@ public class LevelParser : MonoBehaviour
         Debug.Log("Fetching One Level from Parse " + namee);
 
         // Runs off the main thread, so it only sets flags; Update picks up parseOneLevelReady and
-        // does the Unity-side work on the main thread. If several rows match, the last one wins.
+        // does the Unity-side work on the main thread. If several rows match, the last one wins;
+        // a failed query leaves Onelevel null.
         query.FindAsync().ContinueWith(t =>
         {
-
-            foreach (ParseObject po in t.Result)
+            if (t.IsFaulted || t.IsCanceled)
             {
-                Onelevel = po;
+                Debug.Log("Error during fetch from database Parse: " + t.Exception);
+            }
+            else
+            {
+                foreach (ParseObject po in t.Result)
+                {
+                    Onelevel = po;
+                }
             }
             Debug.Log("Parse Top Levels Data is Ready....");
             parseOneLevelReady = true;
@@ -317,18 +324,19 @@ public class LevelParser : MonoBehaviour
                 min--;
             }
 
-            // When minutes reach 0, an hour is taken off and minutes refill to 60; hours are
-            // clamped at 0.
-            if (min == 0)
+            // When the last minute's seconds run out, an hour is taken off and minutes refill to
+            // 59 with seconds at 60; at 0 hours the countdown ends.
+            if (min == 0 && Mathf.Floor(sec) == 0)
             {
                 hou--;
-                if (hou <= 0)
+                if (hou < 0)
                 {
                     hou = 0;
                 }
                 else
                 {
-                    min = 60;
+                    min = 59;
+                    sec = 60;
                 }
             }
             timedis = "" + hou + ":" + min + ":" + Mathf.Floor(sec);
@@ -384,12 +392,11 @@ public class LevelParser : MonoBehaviour
                     {
                         //We will read data via the response stream
                         char[] cs = new char[80];
-                        // Reads at most 80 chars in one call; unfilled slots stay '\0' and are
-                        // still appended.
-                        reader.Read(cs, 0, cs.Length);
-                        foreach (char ch in cs)
+                        // Reads 80 chars at a time to the end, appending only the chars read.
+                        int read;
+                        while ((read = reader.Read(cs, 0, cs.Length)) > 0)
                         {
-                            html += ch;
+                            html += new string(cs, 0, read);
                         }
                     }
                 }

@@ -41,6 +41,13 @@ public class LevelSelection_BikeMaster : MonoBehaviour
     }
 
     int levelsUnlocked = 1;
+
+    // Unlock progress is kept per world, under the selected world's key.
+    string worldKey
+    {
+        get { return SelectWorld_BM.selectedWorld == 2 ? PlayerPrefManager.levels_Wb_Unlocked : PlayerPrefManager.levels_Wa_Unlocked; }
+    }
+
     public void Open()
     {
         
@@ -48,8 +55,8 @@ public class LevelSelection_BikeMaster : MonoBehaviour
         foreach (GameObject obj in objs)
             obj.SetActive(true);
 
-        // The current level is taken from world A's unlocked count whichever world is selected.
-        M_currentLevel = PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1);
+        // The current level is the selected world's highest unlocked level.
+        M_currentLevel = PlayerPrefManager.getIntVal(worldKey, 1);
 
 
         if (SelectWorld_BM.selectedWorld == 1)
@@ -82,8 +89,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
             nxtBtnns[1].interactable=false;
         }
 
-        // The lock check reads world A's progress even when world B is selected.
-        if (PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1) >= M_currentLevel)
+        if (PlayerPrefManager.getIntVal(worldKey, 1) >= M_currentLevel)
         {
             LockBtn.SetActive(false);
         }
@@ -94,7 +100,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
         LevlNumb_txt.text = "LEVEL " + M_currentLevel;
 
-        if (PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1) >= M_currentLevel)
+        if (PlayerPrefManager.getIntVal(worldKey, 1) >= M_currentLevel)
         {
             LockBtn.SetActive(false);
         }
@@ -145,7 +151,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
     void Compledd()
     {
         LevlNumb_txt.text = "LEVEL " + M_currentLevel;
-        if (PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1) >= M_currentLevel)
+        if (PlayerPrefManager.getIntVal(worldKey, 1) >= M_currentLevel)
         {
             LockBtn.SetActive(false);
         }
@@ -221,10 +227,10 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
     public void OpenUpgrade()
     {
-        Debug.Log("SelectedLevel " + M_currentLevel + " stats " + PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1));
+        Debug.Log("SelectedLevel " + M_currentLevel + " stats " + PlayerPrefManager.getIntVal(worldKey, 1));
 
         // Unlocked levels go to the upgrade page; locked ones start a purchase of item 2.
-        if (PlayerPrefManager.getIntVal(PlayerPrefManager.levels_Wa_Unlocked, 1) >= M_currentLevel)
+        if (PlayerPrefManager.getIntVal(worldKey, 1) >= M_currentLevel)
         {
             SelectedLevel = M_currentLevel;
             Close();

@@ -150,11 +150,11 @@ public class UpgradeController_BM : MonoBehaviour {
 			bikeUpgradeRef.current_bikeMenu = numb;
 			UpdateSpecs (numb,1);
 		}else if(currentSelection == selections[1]){
-			bikeUpgradeRef.current_jacketMenu = 1;
+			bikeUpgradeRef.current_jacketMenu = numb;
 		}else if(currentSelection == selections[2]){
 			bikeUpgradeRef.current_helmetMenu = numb;
 		}else if(currentSelection == selections[3]){
-			bikeUpgradeRef.current_pantMenu = 1;
+			bikeUpgradeRef.current_pantMenu = numb;
 		}else if(currentSelection == selections[4]){
 			// A pack sets all four parts to the same index, so pack n is bike n with jersey,
 			// helmet and pants n.

@@ -26,19 +26,22 @@ public class capture : MonoBehaviour
 	{
 		if (Count < 2) {
 			Count++;
+			// The slot is kept, as Count may change while this capture waits for the frame.
+			int slot = Count;
 			print("Count"+Count);
 			// Count is incremented before use, so only slots 1 and 2 are filled; slot 0 stays null
 			// until reset.
-			tex [Count]=new Texture2D (Mathf.CeilToInt(Screen.width/1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false, false);
+			Destroy (tex [slot]);
+			tex [slot]=new Texture2D (Mathf.CeilToInt(Screen.width/1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false, false);
 		
 			// ReadPixels must run after the frame is rendered, so the read waits for end of frame.
 			yield return new WaitForEndOfFrame ();
-			tex [Count].ReadPixels (new Rect (Screen.width / 4, 0.0f, Screen.width/1.75f, Screen.height), 0, 0);
+			tex [slot].ReadPixels (new Rect (Screen.width / 4, 0.0f, Screen.width/1.75f, Screen.height), 0, 0);
 
 		
-			tex [Count].Apply ();
+			tex [slot].Apply ();
 		
-			Photosarray [Count] = tex [Count].EncodeToPNG ();
+			Photosarray [slot] = tex [slot].EncodeToPNG ();
 		}
 	}
 

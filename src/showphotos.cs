@@ -20,6 +20,9 @@ public class showphotos : MonoBehaviour
 
 	public void  ShowImage()
 	{
+		// The previous photo's texture and sprite are released before new ones are made.
+		Destroy (Textures [0]);
+		Destroy (Spr1);
 		Textures [0] = new Texture2D (Screen.width, Screen.height);
 		// Capturedata1 fills slots 1 and 2, so slot 1 holds the first capture.
 		Textures [0].LoadImage (capture.Photosarray[1]);

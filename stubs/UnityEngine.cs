@@ -204,6 +204,11 @@ namespace UnityEngine
 			Application.invokes.Add(new Application.Pending { owner = this, method = methodName, due = Time.time + time });
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Application.invokes.RemoveAll(p => p.owner == this && p.method == methodName);
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Application.Pending step = new Application.Pending { owner = this, routine = routine };
@@ -447,7 +452,7 @@ namespace UnityEngine
 		RGBA32
 	}
 
-	public class Texture
+	public class Texture : Object
 	{
 	}
 

@@ -22,7 +22,7 @@ public abstract class GameTest
 		Tutorialhelp.Helpcount = 0;
 		DailyChallangePage_BM.isDailyChalLevelPlaying = false;
 		SelectWorld_BM.selectedWorld = 1;
-		BikeUpgrade.current_bike = 1;
+		BikeUpgrade.current_bike = BikeUpgrade.current_jacket = BikeUpgrade.current_pant = 1;
 	}
 
 	protected static T Make<T>(string name) where T : Component, new()

@@ -88,6 +88,15 @@ public class GarageTests : GameTest
 		Assert.Equal(1, BikeUpgrade.current_bike);
 		Assert.Equal("", garage.itemPriceTxt2.text);
 		Assert.Equal("play", garage.playButton.image.overrideSprite.name);
+
+		PlayerPrefManager.setIntArrayVal(PlayerPrefManager.shirtsUnlocked, new[] { 1, 1, 0 });
+		garage.SelectCategory("Jersey");
+		garage.chooseItem(3);
+		Assert.Equal(3, BikeUpgrade.current_jacket);
+		garage.SelectCategory("Pants");
+		garage.chooseItem(3);
+		Assert.Equal(3, garage.bikeUpgradeRef.current_pantMenu);
+		Assert.Equal(1, BikeUpgrade.current_pant);
 	}
 
 	[Fact]

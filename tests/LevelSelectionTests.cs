@@ -52,6 +52,13 @@ public class LevelSelectionTests : GameTest
 		Application.RunFrames(0.6f);
 		Shows("LEVEL 1", false);
 		Assert.False(page.nxtBtnns[0].interactable);
+
+		SelectWorld_BM.selectedWorld = 2;
+		page.Open();
+		Shows("LEVEL 1", false);
+		page.NextClick();
+		Application.RunFrames(0.6f);
+		Shows("LEVEL 2", true);
 	}
 
 	[Fact]

@@ -112,6 +112,8 @@ public class PlayingLevelTests : GameTest
 		GameController.NotifyLevelFail();
 		game.watchVideoResume();
 		Assert.True(Shows("FailPage"));
+		Application.RunFrames(6f);
+		Assert.Equal(900, GameController.levelscores[0]);
 
 		StartLevel(1);
 		GameController.NotifyLevelFail();
