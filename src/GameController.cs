@@ -179,7 +179,6 @@ public class GameController : MonoBehaviour
 
 		lvlCompleteScriptRef.Invoke("Open",1.5f);
 
-		string val = PlayerPrefs.GetString(PlayerPrefManager.AllbikesDone, "false");
 		UnlockNextLevel();
 		
 		StartCoroutine(showLevelCompAnim());
@@ -188,8 +187,7 @@ public class GameController : MonoBehaviour
 		DisplaySummary ();
 	}
 		public void UnlockNextLevel(){
-		int unlockKeyLvl = 0;
-		unlockKeyLvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked);
+		int unlockKeyLvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levelsUnlocked);
 		if (SelectWorld_BM.selectedWorld == 1) {
 			unlockKeyLvl = PlayerPrefManager.getIntVal (PlayerPrefManager.levels_Wa_Unlocked);
 		} else if (SelectWorld_BM.selectedWorld == 2) {

@@ -76,7 +76,6 @@ public class LevelSObject : MonoBehaviour {
 
     int checkFocusedBtn()
     {
-        int val = Mathf.RoundToInt(Vector3.Distance(this.transform.position, objToCheck.position));
-        return val;
+        return Mathf.RoundToInt(Vector3.Distance(this.transform.position, objToCheck.position));
     }
 }

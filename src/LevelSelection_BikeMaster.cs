@@ -221,7 +221,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
     {
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 15);
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 15);
-        objectsType1[2].gameObject.SetActive(false);
+        objectsType1[2].SetActive(false);
         Compledd();
     }
 

@@ -252,7 +252,7 @@ public class UpgradeController_BM : MonoBehaviour {
                     val = true;
                     Debug.Log(" No sufficientCoins show Store");
                     //buy coin popup
-	                AdManager.instance.BuyItem(1,true,base.gameObject);
+	                AdManager.instance.BuyItem(1,true,gameObject);
                 }
 
 			}
@@ -279,7 +279,7 @@ public class UpgradeController_BM : MonoBehaviour {
 		// Refreshing through the lock check equips the item now that its status is 0.
 		checkLokStatsAndShowPrices(currentItemSelectedIndex);
 
-        Debug.Log(PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 0, 0) + "  bikes data  " + UnityEngine.PlayerPrefs.GetInt(PlayerPrefManager.bikesUnlocked));
+        Debug.Log(PlayerPrefManager.getIntArrayVal(PlayerPrefManager.bikesUnlocked, 0, 0) + "  bikes data  " + PlayerPrefs.GetInt(PlayerPrefManager.bikesUnlocked));
 
     }
 
@@ -375,15 +375,15 @@ public class UpgradeController_BM : MonoBehaviour {
 
         //Pants Price
         cat++;
-        priceDetailsList[3].price = new int[MaxBikes + 1];
+        priceDetailsList[cat].price = new int[MaxBikes + 1];
         for (int i = 0; i < price4.Length; i++) {
-            priceDetailsList[3].price[i] = price4[i];
+            priceDetailsList[cat].price[i] = price4[i];
         }
 
         cat++;
-        priceDetailsList[4].price = new int[MaxBikes + 1];
+        priceDetailsList[cat].price = new int[MaxBikes + 1];
         for (int i = 0; i < price5.Length; i++) {
-            priceDetailsList[4].price[i] = price5[i];
+            priceDetailsList[cat].price[i] = price5[i];
         }
     }
 
