@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour
 		private int LvlScore = 0;
 		public static GameController Instance;
 		private static Vector3 lcEffectsPos = Vector3.zero;
-		private float[] zpos=new float[6]{3,1.5f,0,3,1.5f,0};
+		private float[] effectXOffsets=new float[6]{3,1.5f,0,3,1.5f,0};
 		public Image ContimueTime_img;
 		public delegate void LevelComplete();
 		public static event LevelComplete levelCompleteEvent;
@@ -118,9 +118,9 @@ public class GameController : MonoBehaviour
 		// The fail counter wraps to 0 on the fifteenth fail.
 		if (totalFails >= 15)
 			totalFails = 0;
-		Invoke ("StopeSounddds",5);
+		Invoke ("StopSounds",5);
 		}
-		private void StopeSounddds(){
+		private void StopSounds(){
 			if (SoundManager.obj) {
 						SoundManager.obj.StopBgM ();
 						SoundManager.obj.PlaySource1Clip (1, 0.5f);
@@ -256,12 +256,12 @@ public class GameController : MonoBehaviour
 		
 	IEnumerator showLevelCompAnim(){
 		GameObject eff= Instantiate(GameEffectsControler.instance.particleSystems [0]);
-		eff.transform.position =lcEffectsPos - (new Vector3(zpos[0],-3,0));
+		eff.transform.position =lcEffectsPos - (new Vector3(effectXOffsets[0],-3,0));
 
 		// Three end effects are spawned half a second apart at x offsets of 3, 1.5 and 0.
 		for (int i = 0; i < 3; i++) {
 			eff = Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
-			eff.transform.position =lcEffectsPos - (new Vector3(zpos[i],0,0));
+			eff.transform.position =lcEffectsPos - (new Vector3(effectXOffsets[i],0,0));
 			yield return new WaitForSeconds (0.5f);
 		}
 

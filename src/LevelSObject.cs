@@ -25,11 +25,11 @@ public class LevelSObject : MonoBehaviour {
         // picked.
         Invoke("ActiveChecking", 0.5f);
         UpdateSprite();
-        col1 = skin.color;
-        col1.a = 1f;
+        unlockedColor = skin.color;
+        unlockedColor.a = 1f;
 
-        col2 = skin.color;
-        col2.a = 0.3f;
+        lockedColor = skin.color;
+        lockedColor.a = 0.3f;
     }
 
     public void UpdateSprite()
@@ -43,8 +43,8 @@ public class LevelSObject : MonoBehaviour {
         canCheck = true;
     }
 
-    Color col1;
-    Color col2;
+    Color unlockedColor;
+    Color lockedColor;
 
     void LateUpdate()
     {
@@ -66,11 +66,11 @@ public class LevelSObject : MonoBehaviour {
         // isLock 1 shows the button at 0.3 alpha; any other value shows it fully opaque.
         if (isLock == 1)
         {
-            skin.color = col2;
+            skin.color = lockedColor;
         }
         else
         {
-            skin.color = col1;
+            skin.color = unlockedColor;
         }
     }
 

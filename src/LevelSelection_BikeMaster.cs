@@ -114,14 +114,14 @@ public class LevelSelection_BikeMaster : MonoBehaviour
 
     public void NextClick()
     {
-        // Fades the play button out over 0.2 s, then back in after 0.3 s; Compledd then refreshes
-        // the label and lock.
+        // Fades the play button out over 0.2 s, then back in after 0.3 s; ShowLevelAndLock then
+        // refreshes the label and lock.
         iTween.ValueTo(this.gameObject, iTween.Hash("from", 1, "to", 0, "easetype", iTween.EaseType.linear, "time", 0.2f, "onupdate", "UpdateText"));
-        iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to", 1, "easetype", iTween.EaseType.linear, "time", 0.2f, "delay", 0.3f, "onupdate", "UpdateText", "oncomplete", "Compledd"));
+        iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to", 1, "easetype", iTween.EaseType.linear, "time", 0.2f, "delay", 0.3f, "onupdate", "UpdateText", "oncomplete", "ShowLevelAndLock"));
         M_currentLevel++;
      
 
-        // Label and lock are cleared during the fade; Compledd restores them.
+        // Label and lock are cleared during the fade; ShowLevelAndLock restores them.
         LevlNumb_txt.text = string.Empty;
           LockBtn.SetActive(false);
 
@@ -138,7 +138,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
     {
         LockBtn.SetActive(false);
         iTween.ValueTo(this.gameObject, iTween.Hash("from", 1, "to", 0, "easetype", iTween.EaseType.linear, "time", 0.2f, "onupdate", "UpdateText"));
-        iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to", 1, "easetype", iTween.EaseType.linear, "time", 0.2f, "delay", 0.3f, "onupdate", "UpdateText", "oncomplete", "Compledd"));
+        iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to", 1, "easetype", iTween.EaseType.linear, "time", 0.2f, "delay", 0.3f, "onupdate", "UpdateText", "oncomplete", "ShowLevelAndLock"));
 
         M_currentLevel--;
         LevlNumb_txt.text = string.Empty;
@@ -148,7 +148,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
             nxtBtnns[0].interactable = false;
         }
     }
-    void Compledd()
+    void ShowLevelAndLock()
     {
         LevlNumb_txt.text = "LEVEL " + M_currentLevel;
         if (PlayerPrefManager.getIntVal(worldKey, 1) >= M_currentLevel)
@@ -222,7 +222,7 @@ public class LevelSelection_BikeMaster : MonoBehaviour
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, 15);
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wb_Unlocked, 15);
         objectsType1[2].SetActive(false);
-        Compledd();
+        ShowLevelAndLock();
     }
 
     public void OpenUpgrade()
