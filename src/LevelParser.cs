@@ -5,7 +5,6 @@ using System.Xml;
 using System.IO;
 using System.Net;
 using System.Text;
-using System.Collections.Generic;
 using Parse;
 
 /// <summary>
@@ -58,7 +57,7 @@ public class LevelParser : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        loadingscreen.gameObject.SetActive(false);
+        loadingscreen.SetActive(false);
         DontDestroyOnLoad(this.gameObject);
         DontDestroyOnLoad(this);
         // Other scripts reach this instance through mee, so it must be set before they call in.
@@ -89,12 +88,12 @@ public class LevelParser : MonoBehaviour
 
     void ShowLoading()
     {
-        loadingscreen.gameObject.SetActive(true);
+        loadingscreen.SetActive(true);
     }
 
     void HideLoading()
     {
-        loadingscreen.gameObject.SetActive(false);
+        loadingscreen.SetActive(false);
     }
 
     //using for getting One Level and Load
@@ -147,16 +146,15 @@ public class LevelParser : MonoBehaviour
 
     public void UploadXMLDataToParse()
     {
-        string temp1 = PlayerPrefs.GetString(PlayerPrefManager.Last_UserName).Replace(" ", string.Empty);
         // Spaces are stripped so the stored uname carries none.
-        temp1 = temp1.Replace(" ", string.Empty);
+        string userName = PlayerPrefs.GetString(PlayerPrefManager.Last_UserName).Replace(" ", string.Empty);
 
 
         UploadError = false;
         Uploaddone = false;
         var parseObject = new ParseObject("ULevel");
         parseObject["xml"] = XmlizedString;
-        parseObject["uname"] = temp1;
+        parseObject["uname"] = userName;
         parseObject["levelname"] = _FileName;
         parseObject["createdBy"] = PlayerPrefs.GetString("userID");
 
@@ -222,7 +220,7 @@ public class LevelParser : MonoBehaviour
         else
         {
             if (loadingscreen)
-                loadingscreen.gameObject.SetActive(true);
+                loadingscreen.SetActive(true);
             // bytes is filled here, but the upload sends XmlizedString as a string.
             bytes = StringToUTF8ByteArray(XmlizedString);
             UploadXMLDataToParse();
@@ -354,11 +352,11 @@ public class LevelParser : MonoBehaviour
 
     void forerrorpop(Vector2 poss)
     {
-        if (updateBtn.GetComponent<GUITexture>().GetScreenRect().Contains(poss))
+        if (updateBtn.GetScreenRect().Contains(poss))
         {
             Application.OpenURL("market://details?id=com.calvivia.stuntman3d");
         }
-        if (CloseBtn.GetComponent<GUITexture>().GetScreenRect().Contains(poss))
+        if (CloseBtn.GetScreenRect().Contains(poss))
         {
             Premenu.runWithOutStop = true;
             // Slides the update popup and its buttons off screen, then loads the menu one second
@@ -426,7 +424,7 @@ public class LevelParser : MonoBehaviour
 
     public static void shareMyLevelCode(string levelcodee)
     {
-        Dictionary<string, object> dicsoo = new Dictionary<string, object>
+        Dictionary<string, object> shareParams = new Dictionary<string, object>
         {
             { "link", "http://bribevia.example/apps/moregames/share.php?game_id=com.calvivia.stuntman3d"},
             {"name", "My Level code: "+levelcodee},
